@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("BOARDStat") != 0)
         {
-            unlockedParts[4] = "BOARD";
+            unlockedParts[numberToSpawn - 1] = "BOARD";
         }
 
         //add buttons to spawn the components to the part panel

@@ -60,9 +60,9 @@ public class PartsPanelSript : MonoBehaviour
             }
             for (int i = 7; i < count; i ++)
             {
-                // Buttons past the seventh go one unit to the right, with y still counting down
-                // from 3 - i. For example, the eighth button sits at y -4.
-                GameObject insantiatedButton = Instantiate(Resources.Load<GameObject>("Button"), new Vector3(posx+1, 3 - i, 0), Quaternion.identity);
+                // Buttons past the seventh go one unit to the right, in a second column from y 3
+                // down. For example, the eighth button sits at y 3.
+                GameObject insantiatedButton = Instantiate(Resources.Load<GameObject>("Button"), new Vector3(posx+1, 3 - (i - 7), 0), Quaternion.identity);
                 insantiatedButton.transform.SetParent(transform);
                 insantiatedButton.name = compnames[i] + "button";
                 insantiatedButton.GetComponent<spawnComponent>().SetComponent(compnames[i]);
