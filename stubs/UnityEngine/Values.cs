@@ -63,7 +63,7 @@ namespace UnityEngine
         const string file = "PlayerPrefs.txt";
         static Dictionary<string, int> ints = Read();
 
-        internal static Dictionary<string, int> Read() => !File.Exists(file) ? new Dictionary<string, int>()
+        static Dictionary<string, int> Read() => !File.Exists(file) ? new Dictionary<string, int>()
             : File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
 
         internal static void Reload() => ints = Read();
