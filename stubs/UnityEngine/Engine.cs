@@ -93,7 +93,7 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Scripts() =>
-            objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+            objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
 
         static void RunStarts()
         {
