@@ -113,12 +113,12 @@ public class shopManager : MonoBehaviour {
         GameObject.Find("GPUPrice").GetComponent<Text>().text = "" + (int)(50 + 50 * Math.Pow(2, GPUStat));
         GameObject.Find("RAMPrice").GetComponent<Text>().text = "" + (int)(50 + 50 * Math.Pow(2, RAMStat));
         if(CPUStat == 0) {
-            GameObject.Find("CPUPrice").GetComponent<Text>().text = "" + (int)(300);
+            GameObject.Find("CPUPrice").GetComponent<Text>().text = "" + 300;
         } else {
             GameObject.Find("CPUPrice").GetComponent<Text>().text = "" + (int)(250 + 250 * Math.Pow(2, CPUStat / 3));
         }
         if(BOARDStat == 0) {
-            GameObject.Find("BOARDPrice").GetComponent<Text>().text = "" + (int)(750);
+            GameObject.Find("BOARDPrice").GetComponent<Text>().text = "" + 750;
         } else {
             GameObject.Find("BOARDPrice").GetComponent<Text>().text = "" + (int)(500 + 500 * Math.Pow(2, BOARDStat / 10));
         }
